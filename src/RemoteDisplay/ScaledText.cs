@@ -1,0 +1,402 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+using System.Drawing.Text;
+
+namespace RemoteDisplay
+{
+    public partial class ScaledText : UserControl
+    {
+        private Color pri = Color.Lime;
+        private Color sec = Color.LimeGreen;
+        private Color tie = Color.ForestGreen;
+
+        private string text = "";
+        private struct myLine
+        {
+            public string Text;
+            public double X;
+            public double Y;
+            public double Height;
+            public double Width;
+        }
+        private List<myLine> line = new List<myLine>();
+
+        public delegate void SelectedLineChangedHandler(Object sender, EventArgs e);
+
+        public ScaledText()
+        {
+            InitializeComponent();
+        }
+
+        public Color ColorofPrimaryLine
+        {
+            get
+            {
+                return pri;
+            }
+            set
+            {
+                pri = value;
+            }
+        }
+        public Color ColorofSecondaryLines
+        {
+            get
+            {
+                return sec;
+            }
+            set
+            {
+                sec = value;
+            }
+        }
+        public Color ColorofTieraryLines
+        {
+            get
+            {
+                return tie;
+            }
+            set
+            {
+                tie = value;
+            }
+        }
+
+        private bool enableClick = false;
+        public bool EnableClick
+        {
+            get
+            {
+                return enableClick;
+            }
+            set
+            {
+                enableClick = value;
+            }
+        }
+
+        public int SelectedLine
+        {
+            get
+            {
+                return this.vScrollBar1.Value;
+            }
+            set
+            {
+                if (value < this.vScrollBar1.Maximum -8)
+                {
+                    this.vScrollBar1.Value = value;
+                    Refresh();
+                    if (SelectedLineChanged != null)
+                    {
+                        SelectedLineChanged(this, new EventArgs());
+                    }
+                }
+
+            }
+        }
+
+        public event SelectedLineChangedHandler SelectedLineChanged;
+
+
+        public override string Text
+        {
+
+            get
+            {
+                return text;
+            }
+            set
+            {
+                // Lines are split only on Environment.NewLine, so a lone '\n' or '\r' stays inside
+                // one line. The scrollbar range is the line count plus 8 spare positions;
+                // SelectedLine accepts only values below the line count.
+                string[] txt = value.Split(new string [] {System.Environment.NewLine}, StringSplitOptions.None);
+                this.vScrollBar1.Maximum = txt.Length + 8;
+                line.Clear();
+                int i = 0;
+                double y = 0;
+                double h = Font.GetHeight();
+                using (Graphics g = this.CreateGraphics())
+                {
+                    // Always 300 layout slots, whatever the text length. Slots are screen
+                    // positions, not text lines: slot k holds the geometry for whichever text line
+                    // is drawn k-th, and Refresh reads the positions from here.
+                    for(int j = 0;j < 300;j++)
+                    {
+                        myLine myL = new myLine();
+                        if(j < txt.Length)
+                            myL.Text = txt[j];
+                        else
+                            myL.Text = "";
+                        // Size multipliers by slot are 1, 2, 3, 6, 4, 3, 2, then 1 for every later
+                        // slot. Slot 3 is the largest and is where the selected line is drawn.
+                        switch(i)
+                        {
+                            case 0:
+                                myL.X = 0;
+                                myL.Y = 0;
+                                // Slot 0 starts at the top. Each later slot starts at the previous
+                                // slot's Y plus its height. With a 13 px font the slots start at Y
+                                // = 0, 13, 39, 78, 156, 208, 247, 273, 286 and so on.
+                                myL.Height = (int)Font.GetHeight();
+                                SizeF s1 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)Font.Size, FontStyle.Strikeout));
+                                myL.Width = s1.Width;
+                                break;
+                            case 1:
+                                myL.X = 0;
+                                myL.Y = y + h;
+                                myL.Height = FontHeight * 2;
+                                SizeF s2 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*2), FontStyle.Strikeout));
+                                myL.Width = s2.Width;
+                                break;
+                            case 2:
+                                myL.X = 0;
+                                myL.Y = y + h;
+                                myL.Height = FontHeight* 3;
+                                SizeF s3 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*3), FontStyle.Strikeout));
+                                myL.Width = s3.Width;
+                                break;
+                            case 3:
+                                // Only the enlarged centre slot is indented.
+                                myL.X = 15;
+                                myL.Y = y + h;
+                                myL.Height = FontHeight * 6;
+                                SizeF s4 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*6), FontStyle.Strikeout));
+                                myL.Width = s4.Width;
+                                break;
+                            case 4:
+                                myL.X = 0;
+                                myL.Y = y + h;
+                                myL.Height = FontHeight * 4;
+                                SizeF s5 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*4), FontStyle.Strikeout));
+                                myL.Width = s5.Width;
+                                break;
+                            case 5:
+                                myL.X = 0;
+                                myL.Y = y + h;
+                                myL.Height = FontHeight * 3;
+                                SizeF s6 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*3), FontStyle.Strikeout));
+                                myL.Width = s6.Width;
+                                break;
+                            case 6:
+                                myL.X = 0;
+                                myL.Y = y + h;
+                                myL.Height = FontHeight * 2;
+                                SizeF s7= g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*2), FontStyle.Strikeout));
+                                myL.Width = s7.Width;
+                                break;
+                            default:
+                                myL.X = 0;
+                                myL.Y = y + h;
+                                myL.Height = (int)Font.GetHeight();
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)Font.Size, FontStyle.Strikeout)).Width;
+                                break;
+                        }
+                        // Carries this slot's position and height forward so the next slot stacks
+                        // directly below it.
+                        y = myL.Y;
+                        h = myL.Height;
+                        line.Add(myL);
+                        i = i + 1;
+                    }
+                }
+                // Stored after the layout is built, so Refresh never sees new text with the old
+                // layout.
+                text = value;
+                Refresh();
+            }
+        }
+
+        public override Font Font
+        {
+            set
+            {
+                base.Font = value;
+                Refresh();
+            }
+            get
+            {
+                return base.Font;
+            }
+        }
+
+        private void ScaledText_Paint(object sender, PaintEventArgs e)
+        {
+
+
+        }
+
+        private void ScaledText_Resize(object sender, EventArgs e)
+        {
+            Refresh();
+        }
+
+        public override void Refresh()
+        {
+
+            vScrollBar1.Left = (this.Width - vScrollBar1.Width);
+            vScrollBar1.Top = 0;
+            vScrollBar1.Height = this.Height;
+
+            // Only the scrollbar is placed until text and a layout exist.
+            if (text == "") return;
+            if (line.Count <= 0) return;
+
+            // All drawing goes into a bitmap that becomes the BackgroundImage. The Paint handler
+            // does not draw.
+            Bitmap b = new Bitmap(this.Width, this.Height);
+            Graphics g;
+            using (g = Graphics.FromImage(b))
+            {
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                
+
+
+                Font fnt;
+
+                fnt = new Font(Font.FontFamily, Font.Size, FontStyle.Strikeout);
+
+                SolidBrush b1 = new SolidBrush(ForeColor);
+
+                Point pnt = new Point(0, 0);
+                int i = 0;
+                // Starts three lines before the selected one so that the selected line falls on
+                // slot 3. Indexes below 0 leave their slot blank, which keeps the selected line
+                // centred near the top of the text.
+                for(int j = vScrollBar1.Value - 3;j < line.Count;j++)
+                {
+                    if(j >=0 && j < line.Count)
+                        g.DrawString(line[j].Text, fnt, b1, pnt);
+                    i = i + 1;
+                    // Drawing stops at the first slot that starts below the control's bottom edge.
+                    if (line[i].Y > Height) break;
+                    pnt.X = (int)(line[i].X);
+                    pnt.Y = (int)(line[i].Y);
+                    // Font size and colour for the slot just advanced to. Sizes match the
+                    // multipliers used in the layout. Slots above the centre are struck out; slot
+                    // 3 and the slots below it are regular.
+                    switch(i)
+                    {
+                        case 1:
+                            fnt = new Font(fnt.FontFamily, (int)(Font.Size * 2), FontStyle.Strikeout);
+                            b1 = new SolidBrush(this.ColorofTieraryLines);
+                            break;
+                        case 2:
+                            fnt = new Font(fnt.FontFamily, (int)(Font.Size * 3), FontStyle.Strikeout);
+                            b1 = new SolidBrush(this.ColorofSecondaryLines);
+                            break;
+                        case 3:
+                            fnt = new Font(fnt.FontFamily, (int)(Font.Size * 6), FontStyle.Regular);
+                            b1 = new SolidBrush(this.ColorofPrimaryLine);
+                            break;
+                        case 4:
+                            fnt = new Font(fnt.FontFamily, (int)(Font.Size * 4), FontStyle.Regular);
+                            b1 = new SolidBrush(this.ColorofSecondaryLines);
+                            break;
+                        case 5:
+                            fnt = new Font(fnt.FontFamily, (int)(Font.Size * 3), FontStyle.Regular);
+                            b1 = new SolidBrush(this.ColorofTieraryLines);
+                            break;
+                        case 6:
+                            fnt = new Font(fnt.FontFamily, (int)(Font.Size * 2), FontStyle.Regular);
+                            b1 = new SolidBrush(this.ColorofTieraryLines);
+                            break;
+                        default:
+                            fnt = this.Font;
+                            b1 = new SolidBrush(ForeColor);
+                            break;
+                    }
+                }
+                this.BackgroundImage = b;
+            }
+        }
+
+        int MouseX;
+        int MouseY;
+
+        private void ScaledText_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (this.EnableClick == true)
+            {
+                // Only releases inside the control's client area count. The hit test itself uses
+                // the point recorded on MouseDown.
+                if (e.X > 0 && e.X < this.Width && e.Y > 0 && e.Y < this.Height)
+                {
+                    for (int i = 0; i < line.Count; i++)
+                    {
+                        // Finds the slot that holds the press point vertically, then maps it back
+                        // to a text line. Slot i shows line SelectedLine + (i - 3).
+                        if (MouseY > line[i].Y && MouseY < line[i].Y + line[i].Height)
+                        {
+                            // The line must exist, and the press must fall within the width
+                            // measured for that slot's text, so a press on blank space right of a
+                            // short line selects nothing.
+                            if (SelectedLine + (i - 3) >= 0 && ((SelectedLine + (i - 3)) < line.Count && MouseX > line[SelectedLine + (i - 3)].X && MouseX < (line[SelectedLine + (i - 3)].X + line[SelectedLine + (i - 3)].Width)))
+                            {
+                                
+                                // Goes through the SelectedLine setter, which refreshes the
+                                // display and raises SelectedLineChanged.
+                                SelectedLine = SelectedLine + (i - 3);
+                                return;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        private void ScaledText_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (this.EnableClick == true)
+            {
+                // Recorded only when clicking is enabled. MouseUp compares against this point, not
+                // the release point.
+                this.MouseX = e.X;
+                this.MouseY = e.Y;
+            }
+        }
+
+        private void ScaledText_Click(object sender, EventArgs e)
+        {
+            // Focus moves to the scrollbar so the keyboard can move the selection after a click.
+            vScrollBar1.Focus();
+        }
+
+        private void ScaledText_Load(object sender, EventArgs e)
+        {
+            string[] txt = this.Text.Split(new string[] { System.Environment.NewLine }, StringSplitOptions.None);
+            // Same scrollbar range rule as the Text setter: the line count plus 8.
+            this.vScrollBar1.Maximum = txt.Length + 8;
+            // Starts the selection at line 4.
+            vScrollBar1.Value = 4;
+
+        }
+
+        private void vScrollBar1_Scroll(object sender, ScrollEventArgs e)
+        {
+
+        }
+
+        private void vScrollBar1_ValueChanged(object sender, EventArgs e)
+        {
+            // Fires for every change of the scrollbar value, including changes made by the
+            // SelectedLine setter. A change made through SelectedLine therefore refreshes and
+            // raises the event again.
+            Refresh();
+            if (SelectedLineChanged != null)
+            {
+                SelectedLineChanged(this, new EventArgs());
+            }
+        }
+
+        private void ScaledText_Scroll(object sender, ScrollEventArgs e)
+        {
+
+        }
+    }
+}
