@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+using Xunit;
+
+namespace RemoteDisplay.Tests
+{
+    public class ScaledTextTests : IDisposable
+    {
+        private List<Form> forms = new List<Form>();
+
+        // A ScaledText on a shown form, so that its Load has run before Text is set, as in
+        // caldaNia's Program.
+        private T Show<T>() where T : ScaledText, new()
+        {
+            Form form = new Form();
+            form.ClientSize = new Size(600, 400);
+            T scaledText = new T();
+            scaledText.Dock = DockStyle.Fill;
+            form.Controls.Add(scaledText);
+            form.Show();
+            this.forms.Add(form);
+            return scaledText;
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in this.forms)
+            {
+                form.Dispose();
+            }
+        }
+
+        private static string Lines(int count)
+        {
+            return string.Join(Environment.NewLine, Enumerable.Range(0, count).Select(n => "Line " + n));
+        }
+
+        private static bool HasPixel(Image image, Color color)
+        {
+            Bitmap bitmap = (Bitmap)image;
+            for (int y = 0; y < bitmap.Height; y++)
+            {
+                for (int x = 0; x < bitmap.Width; x++)
+                {
+                    if (bitmap.GetPixel(x, y).ToArgb() == color.ToArgb())
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        [Fact]
+        public void Text_DrawsSelectedLineInPrimaryColour()
+        {
+            ScaledText scaledText = this.Show<ScaledText>();
+            scaledText.ColorofPrimaryLine = Color.Red;
+            scaledText.Text = Lines(11);
+            Assert.Equal(4, scaledText.SelectedLine);
+            Assert.True(HasPixel(scaledText.BackgroundImage, Color.Red));
+        }
+
+        [Fact]
+        public void SelectedLine_SelectsLineAndIgnoresLinesPastTheText()
+        {
+            ScaledText scaledText = this.Show<ScaledText>();
+            scaledText.Text = Lines(11);
+            int raised = 0;
+            scaledText.SelectedLineChanged += delegate (object sender, EventArgs e) { raised++; };
+            scaledText.SelectedLine = 6;
+            Assert.Equal(6, scaledText.SelectedLine);
+            Assert.True(raised > 0);
+            raised = 0;
+            scaledText.SelectedLine = 11;
+            Assert.Equal(6, scaledText.SelectedLine);
+            Assert.Equal(0, raised);
+        }
+    }
+}
