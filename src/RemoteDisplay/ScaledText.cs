@@ -89,12 +89,8 @@ namespace RemoteDisplay
             {
                 if (value < this.vScrollBar1.Maximum -8)
                 {
+                    // vScrollBar1_ValueChanged redraws and raises SelectedLineChanged.
                     this.vScrollBar1.Value = value;
-                    Refresh();
-                    if (SelectedLineChanged != null)
-                    {
-                        SelectedLineChanged(this, new EventArgs());
-                    }
                 }
 
             }
@@ -385,8 +381,7 @@ namespace RemoteDisplay
         private void vScrollBar1_ValueChanged(object sender, EventArgs e)
         {
             // Fires for every change of the scrollbar value, including changes made by the
-            // SelectedLine setter. A change made through SelectedLine therefore refreshes and
-            // raises the event again.
+            // SelectedLine setter, so each change redraws and raises the event once.
             Refresh();
             if (SelectedLineChanged != null)
             {

@@ -74,11 +74,22 @@ namespace RemoteDisplay.Tests
             scaledText.SelectedLineChanged += delegate (object sender, EventArgs e) { raised++; };
             scaledText.SelectedLine = 6;
             Assert.Equal(6, scaledText.SelectedLine);
-            Assert.True(raised > 0);
-            raised = 0;
+            Assert.Equal(1, raised);
             scaledText.SelectedLine = 11;
             Assert.Equal(6, scaledText.SelectedLine);
-            Assert.Equal(0, raised);
+            Assert.Equal(1, raised);
+        }
+
+        [Fact]
+        public void ScrollBarValue_SelectsLineOnce()
+        {
+            ScaledText scaledText = this.Show<ScaledText>();
+            scaledText.Text = Lines(11);
+            int raised = 0;
+            scaledText.SelectedLineChanged += delegate (object sender, EventArgs e) { raised++; };
+            scaledText.Controls.OfType<VScrollBar>().Single().Value = 7;
+            Assert.Equal(7, scaledText.SelectedLine);
+            Assert.Equal(1, raised);
         }
     }
 }
