@@ -119,10 +119,10 @@ namespace RemoteDisplay
                 double h = Font.GetHeight();
                 using (Graphics g = this.CreateGraphics())
                 {
-                    // Always 300 layout slots, whatever the text length. Slots are screen
-                    // positions, not text lines: slot k holds the geometry for whichever text line
-                    // is drawn k-th, and Refresh reads the positions from here.
-                    for(int j = 0;j < 300;j++)
+                    // One entry for each text line, and never fewer than 300 layout slots. Slots
+                    // are screen positions, not text lines: slot k holds the geometry for
+                    // whichever text line is drawn k-th, and Refresh reads the positions from here.
+                    for(int j = 0;j < Math.Max(300, txt.Length);j++)
                     {
                         myLine myL = new myLine();
                         if(j < txt.Length)

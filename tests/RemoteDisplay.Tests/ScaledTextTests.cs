@@ -66,6 +66,16 @@ namespace RemoteDisplay.Tests
         }
 
         [Fact]
+        public void Text_DrawsSelectedLinePastThe300th()
+        {
+            ScaledText scaledText = this.Show<ScaledText>();
+            scaledText.ColorofPrimaryLine = Color.Red;
+            scaledText.Text = Lines(320);
+            scaledText.SelectedLine = 310;
+            Assert.True(HasPixel(scaledText.BackgroundImage, Color.Red));
+        }
+
+        [Fact]
         public void SelectedLine_SelectsLineAndIgnoresLinesPastTheText()
         {
             ScaledText scaledText = this.Show<ScaledText>();
