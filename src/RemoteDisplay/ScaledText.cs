@@ -267,7 +267,13 @@ namespace RemoteDisplay
                 for(int j = vScrollBar1.Value - 3;j < line.Count;j++)
                 {
                     if(j >=0 && j < line.Count)
+                    {
                         g.DrawString(line[j].Text, fnt, b1, pnt);
+                        // Slot i's width becomes that of the text drawn in it, for the click test.
+                        myLine slot = line[i];
+                        slot.Width = g.MeasureString(line[j].Text, fnt).Width;
+                        line[i] = slot;
+                    }
                     i = i + 1;
                     // Drawing stops at the first slot that starts below the control's bottom edge.
                     if (line[i].Y > Height) break;
@@ -329,10 +335,10 @@ namespace RemoteDisplay
                         // to a text line. Slot i shows line SelectedLine + (i - 3).
                         if (MouseY > line[i].Y && MouseY < line[i].Y + line[i].Height)
                         {
-                            // The line must exist, and the press must fall within the width
-                            // measured for that slot's text, so a press on blank space right of a
-                            // short line selects nothing.
-                            if (SelectedLine + (i - 3) >= 0 && ((SelectedLine + (i - 3)) < line.Count && MouseX > line[SelectedLine + (i - 3)].X && MouseX < (line[SelectedLine + (i - 3)].X + line[SelectedLine + (i - 3)].Width)))
+                            // The line must exist, and the press must fall within its text as
+                            // drawn in slot i (the slot's X and the width Refresh measured there),
+                            // so a press on blank space right of a short line selects nothing.
+                            if (SelectedLine + (i - 3) >= 0 && ((SelectedLine + (i - 3)) < line.Count && MouseX > line[i].X && MouseX < (line[i].X + line[i].Width)))
                             {
                                 
                                 // Goes through the SelectedLine setter, which refreshes the

@@ -26,6 +26,15 @@ namespace RemoteDisplay.Tests
             return scaledText;
         }
 
+        private class ClickableScaledText : ScaledText
+        {
+            public void Press(int x, int y)
+            {
+                this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
+        }
+
         public void Dispose()
         {
             foreach (Form form in this.forms)
@@ -88,6 +97,26 @@ namespace RemoteDisplay.Tests
             scaledText.SelectedLine = 11;
             Assert.Equal(6, scaledText.SelectedLine);
             Assert.Equal(1, raised);
+        }
+
+        [Fact]
+        public void Click_SelectsEnlargedLineOnlyWithinItsDrawnText()
+        {
+            ClickableScaledText scaledText = this.Show<ClickableScaledText>();
+            scaledText.EnableClick = true;
+            scaledText.Text = Lines(11);
+            // Line 5 is drawn four times enlarged in slot 4, below slots 1, 2, 3 and 6 font heights high.
+            Font font = scaledText.Font;
+            int y = (int)font.GetHeight() + 13 * font.Height;
+            float width;
+            using (Graphics g = scaledText.CreateGraphics())
+            {
+                width = g.MeasureString("Line 5", new Font(font.FontFamily, (int)(font.Size * 4))).Width;
+            }
+            scaledText.Press((int)(width + 20), y);
+            Assert.Equal(4, scaledText.SelectedLine);
+            scaledText.Press((int)(width * 0.9), y);
+            Assert.Equal(5, scaledText.SelectedLine);
         }
 
         [Fact]
