@@ -213,7 +213,8 @@ namespace RemoteDisplay
             set
             {
                 base.Font = value;
-                Refresh();
+                // The layout comes from the font: the Text setter rebuilds it and redraws.
+                Text = text;
             }
             get
             {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -64,6 +66,15 @@ namespace RemoteDisplay.Tests
             return false;
         }
 
+        private static byte[] Bytes(Image image)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                image.Save(stream, ImageFormat.Bmp);
+                return stream.ToArray();
+            }
+        }
+
         [Fact]
         public void Text_DrawsSelectedLineInPrimaryColour()
         {
@@ -117,6 +128,20 @@ namespace RemoteDisplay.Tests
             Assert.Equal(4, scaledText.SelectedLine);
             scaledText.Press((int)(width * 0.9), y);
             Assert.Equal(5, scaledText.SelectedLine);
+        }
+
+        [Fact]
+        public void Font_AfterTextDrawsAsFontBeforeText()
+        {
+            ScaledText textFirst = this.Show<ScaledText>();
+            textFirst.Text = Lines(11);
+            textFirst.Font = new Font(FontFamily.GenericSansSerif, 6);
+            ScaledText fontFirst = this.Show<ScaledText>();
+            fontFirst.Font = new Font(FontFamily.GenericSansSerif, 6);
+            fontFirst.Text = Lines(11);
+            textFirst.SelectedLine = 5;
+            fontFirst.SelectedLine = 5;
+            Assert.Equal(Bytes(fontFirst.BackgroundImage), Bytes(textFirst.BackgroundImage));
         }
 
         [Fact]
