@@ -96,7 +96,7 @@ namespace RemoteDisplay.Tests
         }
 
         [Fact]
-        public void SelectedLine_SelectsLineAndIgnoresLinesPastTheText()
+        public void SelectedLine_ChangesOnceFromCodeOrScrollBarAndIgnoresLinesPastTheText()
         {
             ScaledText scaledText = this.Show<ScaledText>();
             scaledText.Text = Lines(11);
@@ -108,6 +108,9 @@ namespace RemoteDisplay.Tests
             scaledText.SelectedLine = 11;
             Assert.Equal(6, scaledText.SelectedLine);
             Assert.Equal(1, raised);
+            scaledText.Controls.OfType<VScrollBar>().Single().Value = 7;
+            Assert.Equal(7, scaledText.SelectedLine);
+            Assert.Equal(2, raised);
         }
 
         [Fact]
@@ -142,18 +145,6 @@ namespace RemoteDisplay.Tests
             textFirst.SelectedLine = 5;
             fontFirst.SelectedLine = 5;
             Assert.Equal(Bytes(fontFirst.BackgroundImage), Bytes(textFirst.BackgroundImage));
-        }
-
-        [Fact]
-        public void ScrollBarValue_SelectsLineOnce()
-        {
-            ScaledText scaledText = this.Show<ScaledText>();
-            scaledText.Text = Lines(11);
-            int raised = 0;
-            scaledText.SelectedLineChanged += delegate (object sender, EventArgs e) { raised++; };
-            scaledText.Controls.OfType<VScrollBar>().Single().Value = 7;
-            Assert.Equal(7, scaledText.SelectedLine);
-            Assert.Equal(1, raised);
         }
     }
 }
