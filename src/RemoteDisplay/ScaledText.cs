@@ -240,8 +240,13 @@ namespace RemoteDisplay
             vScrollBar1.Top = 0;
             vScrollBar1.Height = this.Height;
 
-            // Only the scrollbar is placed until text and a layout exist.
-            if (text == "") return;
+            // Only the scrollbar is placed until text and a layout exist; an empty text clears
+            // the drawing of the text before it.
+            if (text == "")
+            {
+                this.BackgroundImage = null;
+                return;
+            }
             if (line.Count <= 0) return;
 
             // All drawing goes into a bitmap that becomes the BackgroundImage. The Paint handler

@@ -83,6 +83,9 @@ namespace RemoteDisplay.Tests
             scaledText.Text = Lines(11);
             Assert.Equal(4, scaledText.SelectedLine);
             Assert.True(HasPixel(scaledText.BackgroundImage, Color.Red));
+            // An empty text leaves nothing drawn.
+            scaledText.Text = "";
+            Assert.Null(scaledText.BackgroundImage);
         }
 
         [Fact]
