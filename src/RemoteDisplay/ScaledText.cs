@@ -244,7 +244,9 @@ namespace RemoteDisplay
             // the drawing of the text before it.
             if (text == "")
             {
+                Image drawn = this.BackgroundImage;
                 this.BackgroundImage = null;
+                if (drawn != null) drawn.Dispose();
                 return;
             }
             if (line.Count <= 0) return;
@@ -288,6 +290,8 @@ namespace RemoteDisplay
                     // Font size and colour for the slot just advanced to. Sizes match the
                     // multipliers used in the layout. Slots above the centre are struck out; slot
                     // 3 and the slots below it are regular.
+                    Font lastFnt = fnt;
+                    SolidBrush lastB1 = b1;
                     switch(i)
                     {
                         case 1:
@@ -319,8 +323,16 @@ namespace RemoteDisplay
                             b1 = new SolidBrush(ForeColor);
                             break;
                     }
+                    // The previous slot's font and brush are released once the next ones exist.
+                    if (lastFnt != this.Font) lastFnt.Dispose();
+                    lastB1.Dispose();
                 }
+                if (fnt != this.Font) fnt.Dispose();
+                b1.Dispose();
+                // The bitmap drawn before is released once the new one is shown.
+                Image drawn = this.BackgroundImage;
                 this.BackgroundImage = b;
+                if (drawn != null) drawn.Dispose();
             }
         }
 

@@ -83,7 +83,10 @@ namespace RemoteDisplay.Tests
             scaledText.Text = Lines(11);
             Assert.Equal(4, scaledText.SelectedLine);
             Assert.True(HasPixel(scaledText.BackgroundImage, Color.Red));
-            // An empty text leaves nothing drawn.
+            // Each redraw releases the bitmap it replaces; an empty text leaves nothing drawn.
+            Image drawn = scaledText.BackgroundImage;
+            scaledText.SelectedLine = 5;
+            Assert.Throws<ArgumentException>(() => drawn.Width);
             scaledText.Text = "";
             Assert.Null(scaledText.BackgroundImage);
         }
