@@ -140,51 +140,44 @@ namespace RemoteDisplay
                                 // slot's Y plus its height. With a 13 px font the slots start at Y
                                 // = 0, 13, 39, 78, 156, 208, 247, 273, 286 and so on.
                                 myL.Height = (int)Font.GetHeight();
-                                SizeF s1 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)Font.Size, FontStyle.Strikeout));
-                                myL.Width = s1.Width;
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)Font.Size, FontStyle.Strikeout)).Width;
                                 break;
                             case 1:
                                 myL.X = 0;
                                 myL.Y = y + h;
                                 myL.Height = FontHeight * 2;
-                                SizeF s2 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*2), FontStyle.Strikeout));
-                                myL.Width = s2.Width;
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*2), FontStyle.Strikeout)).Width;
                                 break;
                             case 2:
                                 myL.X = 0;
                                 myL.Y = y + h;
                                 myL.Height = FontHeight* 3;
-                                SizeF s3 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*3), FontStyle.Strikeout));
-                                myL.Width = s3.Width;
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*3), FontStyle.Strikeout)).Width;
                                 break;
                             case 3:
                                 // Only the enlarged centre slot is indented.
                                 myL.X = 15;
                                 myL.Y = y + h;
                                 myL.Height = FontHeight * 6;
-                                SizeF s4 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*6), FontStyle.Strikeout));
-                                myL.Width = s4.Width;
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*6), FontStyle.Strikeout)).Width;
                                 break;
                             case 4:
                                 myL.X = 0;
                                 myL.Y = y + h;
                                 myL.Height = FontHeight * 4;
-                                SizeF s5 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*4), FontStyle.Strikeout));
-                                myL.Width = s5.Width;
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*4), FontStyle.Strikeout)).Width;
                                 break;
                             case 5:
                                 myL.X = 0;
                                 myL.Y = y + h;
                                 myL.Height = FontHeight * 3;
-                                SizeF s6 = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*3), FontStyle.Strikeout));
-                                myL.Width = s6.Width;
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*3), FontStyle.Strikeout)).Width;
                                 break;
                             case 6:
                                 myL.X = 0;
                                 myL.Y = y + h;
                                 myL.Height = FontHeight * 2;
-                                SizeF s7= g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*2), FontStyle.Strikeout));
-                                myL.Width = s7.Width;
+                                myL.Width = g.MeasureString(myL.Text, new Font(Font.FontFamily, (int)(Font.Size*2), FontStyle.Strikeout)).Width;
                                 break;
                             default:
                                 myL.X = 0;
