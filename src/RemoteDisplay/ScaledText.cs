@@ -247,16 +247,11 @@ namespace RemoteDisplay
             // All drawing goes into a bitmap that becomes the BackgroundImage. The Paint handler
             // does not draw.
             Bitmap b = new Bitmap(this.Width, this.Height);
-            Graphics g;
-            using (g = Graphics.FromImage(b))
+            using (Graphics g = Graphics.FromImage(b))
             {
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                
 
-
-                Font fnt;
-
-                fnt = new Font(Font.FontFamily, Font.Size, FontStyle.Strikeout);
+                Font fnt = new Font(Font.FontFamily, Font.Size, FontStyle.Strikeout);
 
                 SolidBrush b1 = new SolidBrush(ForeColor);
 
