@@ -253,7 +253,7 @@ namespace RemoteDisplay
 
                 Font fnt = new Font(Font.FontFamily, Font.Size, FontStyle.Strikeout);
 
-                SolidBrush b1 = new SolidBrush(ForeColor);
+                SolidBrush brush = new SolidBrush(ForeColor);
 
                 Point pnt = new Point(0, 0);
                 int i = 0;
@@ -264,7 +264,7 @@ namespace RemoteDisplay
                 {
                     if(j >=0 && j < line.Count)
                     {
-                        g.DrawString(line[j].Text, fnt, b1, pnt);
+                        g.DrawString(line[j].Text, fnt, brush, pnt);
                         // Slot i's width becomes that of the text drawn in it, for the click test.
                         myLine slot = line[i];
                         slot.Width = g.MeasureString(line[j].Text, fnt).Width;
@@ -279,44 +279,44 @@ namespace RemoteDisplay
                     // multipliers used in the layout. Slots above the centre are struck out; slot
                     // 3 and the slots below it are regular.
                     Font lastFnt = fnt;
-                    SolidBrush lastB1 = b1;
+                    SolidBrush lastBrush = brush;
                     switch(i)
                     {
                         case 1:
                             fnt = new Font(fnt.FontFamily, (int)(Font.Size * 2), FontStyle.Strikeout);
-                            b1 = new SolidBrush(this.ColorofTieraryLines);
+                            brush = new SolidBrush(this.ColorofTieraryLines);
                             break;
                         case 2:
                             fnt = new Font(fnt.FontFamily, (int)(Font.Size * 3), FontStyle.Strikeout);
-                            b1 = new SolidBrush(this.ColorofSecondaryLines);
+                            brush = new SolidBrush(this.ColorofSecondaryLines);
                             break;
                         case 3:
                             fnt = new Font(fnt.FontFamily, (int)(Font.Size * 6), FontStyle.Regular);
-                            b1 = new SolidBrush(this.ColorofPrimaryLine);
+                            brush = new SolidBrush(this.ColorofPrimaryLine);
                             break;
                         case 4:
                             fnt = new Font(fnt.FontFamily, (int)(Font.Size * 4), FontStyle.Regular);
-                            b1 = new SolidBrush(this.ColorofSecondaryLines);
+                            brush = new SolidBrush(this.ColorofSecondaryLines);
                             break;
                         case 5:
                             fnt = new Font(fnt.FontFamily, (int)(Font.Size * 3), FontStyle.Regular);
-                            b1 = new SolidBrush(this.ColorofTieraryLines);
+                            brush = new SolidBrush(this.ColorofTieraryLines);
                             break;
                         case 6:
                             fnt = new Font(fnt.FontFamily, (int)(Font.Size * 2), FontStyle.Regular);
-                            b1 = new SolidBrush(this.ColorofTieraryLines);
+                            brush = new SolidBrush(this.ColorofTieraryLines);
                             break;
                         default:
                             fnt = this.Font;
-                            b1 = new SolidBrush(ForeColor);
+                            brush = new SolidBrush(ForeColor);
                             break;
                     }
                     // The previous slot's font and brush are released once the next ones exist.
                     if (lastFnt != this.Font) lastFnt.Dispose();
-                    lastB1.Dispose();
+                    lastBrush.Dispose();
                 }
                 if (fnt != this.Font) fnt.Dispose();
-                b1.Dispose();
+                brush.Dispose();
                 // The bitmap drawn before is released once the new one is shown.
                 Image drawn = this.BackgroundImage;
                 this.BackgroundImage = b;
