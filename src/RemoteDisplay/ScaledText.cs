@@ -237,9 +237,7 @@ namespace RemoteDisplay
             // the drawing of the text before it.
             if (text == "")
             {
-                Image drawn = this.BackgroundImage;
-                this.BackgroundImage = null;
-                if (drawn != null) drawn.Dispose();
+                ReplaceBackgroundImage(null);
                 return;
             }
             if (line.Count <= 0) return;
@@ -317,11 +315,16 @@ namespace RemoteDisplay
                 }
                 if (fnt != this.Font) fnt.Dispose();
                 brush.Dispose();
-                // The bitmap drawn before is released once the new one is shown.
-                Image drawn = this.BackgroundImage;
-                this.BackgroundImage = b;
-                if (drawn != null) drawn.Dispose();
+                ReplaceBackgroundImage(b);
             }
+        }
+
+        // The bitmap drawn before is released once its replacement is shown.
+        private void ReplaceBackgroundImage(Image image)
+        {
+            Image drawn = this.BackgroundImage;
+            this.BackgroundImage = image;
+            if (drawn != null) drawn.Dispose();
         }
 
         int MouseX;
